@@ -1,0 +1,9 @@
+using UnityEngine;
+namespace BeastBreaker.Data
+{
+    public class AbilityData : ScriptableObject
+    {
+        public string displayName;
+        public string generalDescription;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+namespace BeastBreaker.Data
+{
+    public class BeastIdentity : ScriptableObject
+    {
+        public string displayName;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BeastBreaker
+{
+    public interface ISceneDataReceiver
+    {
+        void OnReceivedData(SceneData data);
+    }
+}
