@@ -110,7 +110,7 @@ namespace Example
 
         public void OnReceivedData(SceneData data)
         {
-            expedition = data as ExpeditionData;
+            expedition = (ExpeditionData)data;
             Console.WriteLine($"Expedition: {expedition.biome.name} / {expedition.locationName}, " +
                 $"{expedition.beast.displayName} at level {expedition.beast.level}, renown reward {expedition.renownReward}");
         }

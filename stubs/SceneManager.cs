@@ -96,19 +96,19 @@ namespace UnityEngine
             return true;
         }
 
-        public static void Enter(GameObject target)
-        {
-            foreach (var handler in target.activeInHierarchy ? target.GetComponents<IPointerEnterHandler>() : new IPointerEnterHandler[0])
-            {
-                handler.OnPointerEnter(new PointerEventData());
-            }
-        }
+        public static void Enter(GameObject target) => Point<IPointerEnterHandler>(target, x => x.OnPointerEnter(new PointerEventData()));
 
-        public static void Exit(GameObject target)
+        public static void Exit(GameObject target) => Point<IPointerExitHandler>(target, x => x.OnPointerExit(new PointerEventData()));
+
+        /// <summary>The pointer reaches the handlers of the object pointed at, if it is active.</summary>
+        private static void Point<T>(GameObject target, Action<T> send)
         {
-            foreach (var handler in target.activeInHierarchy ? target.GetComponents<IPointerExitHandler>() : new IPointerExitHandler[0])
+            if (target.activeInHierarchy)
             {
-                handler.OnPointerExit(new PointerEventData());
+                foreach (var handler in target.GetComponents<T>())
+                {
+                    send(handler);
+                }
             }
         }
     }
