@@ -25,8 +25,9 @@ namespace BeastBreaker.UI
             var newPanel = expeditionPanelPool.Spawn<ExpeditionPanelView>();
             newPanel.SetExpedition(expedition);
             expeditionPanels.Add(newPanel);
-            // The panel's handler is added on each spawn, so pooled panels rely on being cleared
-            // elsewhere before reuse.
+            // A reused pooled panel still holds the handler from its earlier spawn, so it is removed
+            // before being added again.
+            newPanel.onChooseExpedition -= OnChooseExpedition;
             newPanel.onChooseExpedition += OnChooseExpedition;
         }
 

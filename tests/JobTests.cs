@@ -135,6 +135,15 @@ namespace Tests
             Click("Prepare");
             Assert.Empty(All("ExpeditionMenu"));
             Assert.Single(All("CompanionSelectMenu"));
+
+            // A reused pooled panel fires the list's choose event once a click.
+            Click("Cancel");
+            Click("Back");
+            Click("Mail");
+            int chosen = 0;
+            Object.FindObjectsOfType<ExpeditionListView>().Single().onChooseExpedition += x => chosen++;
+            Click("Prepare");
+            Assert.Equal(1, chosen);
         }
 
         [Fact]
@@ -193,6 +202,11 @@ namespace Tests
             Assert.Empty(All("SwordEquipped"));
             Assert.Single(All("BowEquipped"));
             Assert.Empty(All("Equipment(Clone)"));
+            // Reopening the menu on the first tab hides the tab left on at the last visit.
+            Click("Cancel");
+            Click("Confirm");
+            Assert.Single(All("SwordEquipped"));
+            Assert.Empty(All("BowEquipped"));
         }
 
         [Fact]

@@ -53,6 +53,8 @@ namespace BeastBreaker.UI.WeaponSelection
 			
 			// The first tab is set on without notifying and then handled directly, so it refreshes
 			// exactly once even if it was already on. The array must not be empty.
+			// The tab left on at the last visit is turned off silently too, so its view is hidden here.
+			activeTabData?.equippedView.SetVisible(false);
 			weaponData[0].tabView.toggle.SetIsOnWithoutNotify(true);
 			OnTabToggled(weaponData[0].tabView, true);
 		}
