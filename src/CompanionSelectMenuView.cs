@@ -103,10 +103,10 @@ namespace BeastBreaker.UI
         {
             if (selectedCompanions.Contains(companion))
             {
-                var emptySelectedView = selectedCompanionViews.FirstOrDefault(x => x.companionData == companion);
-                if (emptySelectedView != null)
+                var selectedView = selectedCompanionViews.FirstOrDefault(x => x.companionData == companion);
+                if (selectedView != null)
                 {
-                    emptySelectedView.SetCompanionData(null);   
+                    selectedView.SetCompanionData(null);   
                 }
 
                 selectedCompanions.Remove(companion);
