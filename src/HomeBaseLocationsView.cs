@@ -68,8 +68,7 @@ namespace BeastBreaker.UI
         }
 
         /// <summary>
-        /// The field starts at the enum default, which may already be Hearth; in that case this
-        /// call returns early and no room menu is turned on here.
+        /// The field starts at the enum default, None, so this call turns the hearth menu on.
         /// </summary>
         private void Awake()
         {
