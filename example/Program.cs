@@ -1,4 +1,4 @@
-// The start: the host's part. It loads the HomeBase scene, runs the player loop and turns typed
+// The host's part: it loads the HomeBase scene, runs the player loop and turns typed
 // commands into clicks and hovers, as Unity and its input system would.
 using System.Linq;
 using System.Text;

@@ -1,5 +1,5 @@
-// One test a job (DESIGN.md's list), through the HomeBase scene that example/ builds, driven by
-// the stand-in's clicks and hovers.
+// Tests of the home-base menus, through the HomeBase scene that example/ builds, driven by the
+// stand-in's clicks and hovers.
 using System.Linq;
 using BeastBreaker;
 using BeastBreaker.Data;
@@ -14,9 +14,9 @@ using Xunit;
 
 namespace Tests
 {
-    public class JobTests
+    public class HomeBaseMenuTests
     {
-        public JobTests()
+        public HomeBaseMenuTests()
         {
             GlobalGameData.I.avatarData = null;
             Scenes.Register();
